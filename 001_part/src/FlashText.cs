@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using UnityEngine;
+public class FlashText : MonoBehaviour
+{
+    // Fields
+    private int score;
+    private static Dictionary<string, int> bf;
+
+    // Methods
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    void OnDestroy()
+    {
+        
+    }
+
+    public void goatCollidedWithObjectType(GameObject collisionObject)
+    {
+        string str;
+        // Score is keyed by the parent's tag; an unlisted tag keeps the previous score, which
+        // starts at 0. The object must have a parent.
+        switch ((str = collisionObject.transform.parent.tag))
+        {
+            case "zebra":
+				score = 10;
+                break;
+
+            case "lion":
+				score = 20;
+                break;
+
+            case "elephent":
+				score = 25;
+                break;
+
+            case "uncatagory":
+				score = 30;
+                break;
+
+            case "hipo":
+				score = 35;
+                break;
+
+            case "deer":
+				score = 10;
+                break;
+
+            case "panther":
+				score = 15;
+                break;
+
+            case "beer":
+				score = 20;
+                break;
+
+            case "cheetah":
+				score = 25;
+                break;
+
+            case "wolf":
+				score = 15;
+                break;
+
+            case "hunter_parent":
+				score = 15;
+                break;
+
+            case "gorila":
+				score = 15;
+                break;
+
+            case "fox":
+				score = 15;
+                break;
+        }
+        // Needs a TextMesh on this object; the score is shown as plain digits.
+        TextMesh component = (TextMesh) base.gameObject.GetComponent(typeof(TextMesh));
+        component.text = score.ToString();
+    }
+}
