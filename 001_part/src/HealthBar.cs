@@ -4,7 +4,7 @@ using UnityEngine;
 /// Draining time bar: the x scale goes from 1 to 0 over 100 seconds, and a health-animal prompt
 /// appears as it passes 0.8.
 /// </summary>
-public class HealthBar : MonoBehaviour {
+public partial class HealthBar : MonoBehaviour {
 
 	public float timeBarValue;
 	public float totalTime;

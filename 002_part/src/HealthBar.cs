@@ -5,7 +5,7 @@ using UnityEngine;
 /// Has no fields or behaviour, so attaching it changes nothing.
 /// </summary>
 [Serializable]
-public class HealthBar : MonoBehaviour
+public partial class HealthBar : MonoBehaviour
 {
 	public HealthBar()
 	{
