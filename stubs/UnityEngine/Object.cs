@@ -46,7 +46,7 @@ namespace UnityEngine {
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map) {
-			var go = new GameObject(source.name, false);
+			var go = new GameObject(source.name);
 			go.tag = source.tag;
 			go.layer = source.layer;
 			go.activeSelf = source.activeSelf;
@@ -120,16 +120,13 @@ namespace UnityEngine {
 		public int layer;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, true) { }
 
-		internal GameObject(string name, bool withTransform) {
+		public GameObject(string name) {
 			this.name = name;
 			Engine.objects.Add(this);
-			if (withTransform) {
-				var t = new Transform();
-				t.gameObject = this;
-				components.Add(t);
-			}
+			var t = new Transform();
+			t.gameObject = this;
+			components.Add(t);
 		}
 
 		public GameObject gameObject { get { return this; } }
