@@ -98,20 +98,11 @@ public class Way_Points : MonoBehaviour {
 		//ew increment the currentNodeIndex and move to next WP
 		if((transform.position-path.nodes[currentNodeIndex].transform.position).magnitude<2){
 			currentNodeIndex++;
+			//if object reaches the last WP and if path is circular then it goes back to first Wp
+			if (path.isCircular && path.nodes.Length==currentNodeIndex)
+				currentNodeIndex = 0;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 
-		}
-		//if object reaches the last WP and if path is circular then it goes back to first Wp
-		if (path.isCircular) {
-			
-			// On a circular path, reaching index Length-1 switches the target straight to node 0.
-			if(path.nodes.Length-1==currentNodeIndex){
-				
-				currentNodeIndex = 0;
-				
-				objectToMoveTowards = path.nodes[currentNodeIndex];
-				currentNodeTrasform = path.nodes[currentNodeIndex].transform;
-			}
 		}
 
 		
