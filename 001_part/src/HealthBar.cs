@@ -29,9 +29,7 @@ public partial class HealthBar : MonoBehaviour {
 		timeBarValue = gameObject.transform.localScale.x;
 		Health_Increasing_Animals_bool = false ;
 		lifeAndTimeBar=GameObject.Find("life and time");
-		// The array is created with four null entries and never filled here, so reading .name on
-		// an element throws.
-		Health_Increasing_Animals = new GameObject[4];
+		Health_Increasing_Animals = GameObject.FindGameObjectsWithTag("Enemy");
 	    i = 0;
 		
 	}
