@@ -9,6 +9,7 @@ public class FlashText : MonoBehaviour
     // Methods
     void Start()
     {
+        GorrilaCollisionScript.GoatCollisionWithObjectType_ += goatCollidedWithObjectType;
     }
 
     void Update()
@@ -17,7 +18,7 @@ public class FlashText : MonoBehaviour
 
     void OnDestroy()
     {
-        
+        GorrilaCollisionScript.GoatCollisionWithObjectType_ -= goatCollidedWithObjectType;
     }
 
     public void goatCollidedWithObjectType(GameObject collisionObject)

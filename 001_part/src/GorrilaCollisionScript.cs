@@ -292,8 +292,8 @@ public class GorrilaCollisionScript : MonoBehaviour
 		if (collision.collider.tag == "Enemy" && collision.collider.gameObject != lastHitObject)
         {
             lastHitObject = collision.collider.gameObject;
-            
-           
+            if (GoatCollisionWithObjectType_ != null)
+                GoatCollisionWithObjectType_(collision.collider.gameObject);
         }
 
 		if(collision.collider.tag=="Machinegun")
