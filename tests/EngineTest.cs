@@ -22,7 +22,6 @@ public abstract class EngineTest {
 		GamePlay.time_chek = 0;
 		AreaControl.stayy = false;
 		LaserScopeCSharp.SecurityCamera = false;
-		typeof(GorrilaCollisionScript).GetField("GoatCollisionWithObjectType_", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 	}
 
 	/// <summary>A GameObject with the given components, at a position.</summary>
