@@ -33,9 +33,8 @@ public static class Scenes {
 	/// <summary>The "GamePlay" scene: the world (ground, player, main camera), and the HUD seen by its
 	/// own camera far above the world (joystick, buttons, score, level clock, objectives).</summary>
 	public static void Game() {
-		// The ground's top face is y = 0; it is deep, as the stand-in's controller steps out of
-		// what it sinks into rather than sweeping.
-		Make("Ground", null, new Vector3(0f, -1000f, 0f), typeof(BoxCollider)).transform.localScale = new Vector3(2000f, 2000f, 2000f);
+		// The ground's top face is y = 0.
+		Make("Ground", null, new Vector3(0f, -0.5f, 0f), typeof(BoxCollider)).transform.localScale = new Vector3(2000f, 1f, 2000f);
 		GameObject mainCamera = Make("Main Camera", null, new Vector3(0f, 8f, -12f), typeof(Camera), typeof(AudioSource));
 		mainCamera.tag = "MainCamera";
 		mainCamera.transform.rotation = Quaternion.Euler(20f, 0f, 0f);

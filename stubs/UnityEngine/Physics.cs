@@ -56,16 +56,25 @@ namespace UnityEngine {
 			s = new Vector3(radius * 2f, height, radius * 2f);
 		}
 
-		/// <summary>Moves, then steps out of any solid collider outside this object's own tree.</summary>
+		/// <summary>Moves in steps of at most its radius, stepping out of each solid collider outside its own tree.</summary>
 		public void Move(Vector3 motion) {
-			transform.position += motion;
-			foreach (Collider other in Physics.Live()) {
-				if (other.isTrigger || other.transform == transform || other.GetComponentInParent<CharacterController>() == this)
-					continue;
-				Vector3 push;
-				if (Physics.Penetration(this, other, out push))
-					transform.position += push;
+			Vector3 min, max, a, b, push;
+			Bounds(out min, out max);
+			var solids = new List<Vector3[]>();
+			foreach (Collider other in Physics.Live())
+				if (!other.isTrigger && other.GetComponentInParent<CharacterController>() != this) {
+					other.Bounds(out a, out b);
+					solids.Add(new[] { a, b });
+				}
+			int steps = 1 + (int)(motion.magnitude / radius);
+			Vector3 moved = Vector3.zero;
+			for (int i = 0; i < steps; i++) {
+				moved += motion / steps;
+				foreach (Vector3[] solid in solids)
+					if (Physics.Penetration(min + moved, max + moved, solid[0], solid[1], out push))
+						moved += push;
 			}
+			transform.position += moved;
 		}
 	}
 
@@ -216,11 +225,15 @@ namespace UnityEngine {
 			return list.ToArray();
 		}
 
-		// The smallest push that takes a out of b, along one axis.
 		internal static bool Penetration(Collider a, Collider b, out Vector3 push) {
 			Vector3 amin, amax, bmin, bmax;
 			a.Bounds(out amin, out amax);
 			b.Bounds(out bmin, out bmax);
+			return Penetration(amin, amax, bmin, bmax, out push);
+		}
+
+		// The smallest push that takes box a out of box b, along one axis.
+		internal static bool Penetration(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax, out Vector3 push) {
 			push = Vector3.zero;
 			float best = float.MaxValue;
 			for (int k = 0; k < 3; k++) {
