@@ -28,19 +28,23 @@ public class iTween : MonoBehaviour {
 		Launch(target, "fade", new Vector3(alpha, 0f, 0f), new Hashtable { { "x", args["alpha"] }, { "time", args["time"] } });
 	}
 
-	// A new tween of a kind replaces the one running on the same object.
+	// A new tween of a kind replaces the one running on the same object, unless that one heads to the same place.
 	static void Launch(GameObject target, string kind, Vector3 start, Hashtable args) {
+		Vector3 to = args.ContainsKey("position") ? (Vector3)args["position"] : start;
+		if (args.ContainsKey("x"))
+			to.x = Convert.ToSingle(args["x"]);
+		if (args.ContainsKey("y"))
+			to.y = Convert.ToSingle(args["y"]);
 		foreach (iTween running in target.GetComponents<iTween>())
-			if (running.kind == kind)
+			if (running.kind == kind) {
+				if (running.to == to)
+					return;
 				Destroy(running);
+			}
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.from = start;
-		tween.to = args.ContainsKey("position") ? (Vector3)args["position"] : start;
-		if (args.ContainsKey("x"))
-			tween.to.x = Convert.ToSingle(args["x"]);
-		if (args.ContainsKey("y"))
-			tween.to.y = Convert.ToSingle(args["y"]);
+		tween.to = to;
 		if (args.ContainsKey("time"))
 			tween.duration = Convert.ToSingle(args["time"]);
 		if (args.ContainsKey("easetype"))

@@ -109,9 +109,6 @@ public class GorrilaCollisionScript : MonoBehaviour
 
          if(other.collider.gameObject.name=="ObjectivePoint")
             {
-                // The counter is incremented twice for a single entry into the objective point.
-                NewObjeciveScript.totalObjectivePointCount++;
-            
                 NewObjeciveScript.totalObjectivePointCount++;
             }
 
