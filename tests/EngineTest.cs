@@ -21,6 +21,7 @@ public abstract class EngineTest {
 		GamePlay.viewChek = false;
 		GamePlay.time_chek = 0;
 		AreaControl.stayy = false;
+		GorrilaCollisionScript.BuletChek = 0;
 		LaserScopeCSharp.SecurityCamera = false;
 	}
 
