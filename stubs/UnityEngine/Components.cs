@@ -110,10 +110,7 @@ namespace UnityEngine {
 		public int sortingOrder;
 		Material instance;
 
-		public Material material {
-			get { return instance ?? (instance = new Material()); }
-			set { instance = value; }
-		}
+		public Material material { get { return instance ?? (instance = new Material()); } }
 
 		internal override Component CloneFor() {
 			var copy = (Renderer)MemberwiseClone();
@@ -136,12 +133,9 @@ namespace UnityEngine {
 
 	public class LineRenderer : Renderer {
 		Vector3[] positions = new Vector3[2];
-		public float startWidth, endWidth;
+		public float startWidth;
 
-		public void SetWidth(float start, float end) {
-			startWidth = start;
-			endWidth = end;
-		}
+		public void SetWidth(float start, float end) { startWidth = start; }
 
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		public Vector3 GetPosition(int index) { return positions[index]; }
@@ -158,8 +152,6 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Behaviour {
-		public float fieldOfView = 60f;
-
 		public static Camera main {
 			get {
 				foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera")) {
@@ -171,7 +163,8 @@ namespace UnityEngine {
 			}
 		}
 
-		float TanHalf { get { return Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
+		// Every camera here sees 60 degrees vertically.
+		float TanHalf { get { return Mathf.Sin(30f * Mathf.Deg2Rad) / Mathf.Cos(30f * Mathf.Deg2Rad); } }
 		float Aspect { get { return (float)Screen.width / Screen.height; } }
 
 		public Ray ScreenPointToRay(Vector3 position) {

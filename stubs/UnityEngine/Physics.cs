@@ -80,12 +80,11 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool isKinematic;
 		public bool useGravity = true;
 
 		public void AddForce(Vector3 force) {
-			velocity += force / mass * Physics.fixedStep;
+			velocity += force * Physics.fixedStep;
 		}
 	}
 
