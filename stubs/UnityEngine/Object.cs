@@ -241,10 +241,10 @@ namespace UnityEngine {
 		internal override void DestroyNow() {
 			if (destroyed)
 				return;
-			if (activeInHierarchy)
-				Engine.Deactivating(this);
 			foreach (Transform child in transform.children.ToArray())
 				child.gameObject.DestroyNow();
+			if (activeInHierarchy)
+				Engine.Deactivating(this);
 			foreach (Component c in components)
 				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
 					Engine.Send((MonoBehaviour)c, "OnDestroy", null);
