@@ -267,9 +267,6 @@ namespace UnityEngine {
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return gameObjectRef.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObjectRef.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObjectRef.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return gameObjectRef.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObjectRef.GetComponentInChildren<T>(); }
 		public T GetComponentInParent<T>() where T : Component { return gameObjectRef.GetComponentInParent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObjectRef.GetComponentsInChildren<T>(); }
@@ -325,7 +322,6 @@ namespace UnityEngine {
 		internal IEnumerator routine;
 		internal string methodName;
 		internal double resumeAt;
-		internal Coroutine waitingFor;
 		internal int steppedFrame;
 		internal bool done;
 	}
