@@ -115,6 +115,8 @@ public static class Scenes {
 		Make("Arrow", levels.transform.GetChild(5).gameObject, Vector3.zero).SetActive(false);
 		Make("ObjectivePoint", levels.transform.GetChild(8).gameObject, Vector3.zero).SetActive(false);
 		levels.AddComponent<LevelsManager>();
+		// The level's objective counts, zeroed as the scene loads.
+		Make("NewObjeciveScript", null, Vector3.zero, typeof(NewObjeciveScript));
 		positions.AddComponent<PlayerPositionController>().player = player;
 	}
 

@@ -219,6 +219,19 @@ public class EnemyTests : EngineTest {
 	}
 
 	[Fact]
+	public void AHunterMetAgainCountsItsFourSecondsAnew() {
+		Hunter();
+		Engine.Run(1);
+		ape.transform.position = new Vector3(0, 0, 13);
+		Engine.Run(2);
+		ape.transform.position = new Vector3(0, 0, 8);
+		Engine.Run(3.5f);
+		Assert.True(main.enabled && PlayerMoves);
+		Engine.Run(0.7f);
+		Assert.False(main.enabled || PlayerMoves);
+	}
+
+	[Fact]
 	public void ATigerKillsTheHunterWhichThenNeverAttacks() {
 		var h = Hunter();
 		var tiger = Make("Tiger", new Vector3(3, 0, 0), typeof(BoxCollider), typeof(Rigidbody));
@@ -308,6 +321,16 @@ public class EnemyTests : EngineTest {
 	}
 
 	[Fact]
+	public void SoldierFireSparesAPlayerWhoLeftWithinTwoSeconds() {
+		var wolf = Ape(new Vector3(0, 0, 4));
+		var f = Gunner(wolf).GetComponent<Soldier_Fire>();
+		Engine.Run(1.5f);
+		wolf.transform.position = new Vector3(0, 0, 8);
+		Engine.Run(4);
+		Assert.True(f.chek == 0 && wolf.GetComponent<Gorrila>().enabled);
+	}
+
+	[Fact]
 	public void SoldierFireSparesARunningPlayerAndAGoatSwitchesCameras() {
 		var wolf = Make("wolf", new Vector3(0, 0, 3), typeof(Animation));
 		wolf.animation["Run"].wrapMode = WrapMode.Loop;
@@ -346,17 +369,11 @@ public class EnemyTests : EngineTest {
 	}
 
 	[Fact]
-	public void BulletScriptMovesOnlyOnBuletChekAndArrowScriptLogsItsHit() {
-		var b = Make("b", typeof(BulletScript));
+	public void ArrowScriptLogsItsHit() {
 		var arrow = Make("arrow", typeof(BoxCollider), typeof(Rigidbody), typeof(arrowScript));
 		arrow.rigidbody.useGravity = false;
 		arrow.GetComponent<arrowScript>().force = 500;
 		Make("wall", new Vector3(0, 0, 3), typeof(BoxCollider));
 		Assert.Contains("Archer Bow is collided with :wallnd name of Obj is :arrow", Log(() => Engine.Run(1)));
-		Assert.True(b.transform.position == Vector3.zero && Time.timeScale == 1);
-		GorrilaCollisionScript.BuletChek = 1;
-		Engine.Run(2 * dt);
-		Assert.Equal("(0.0, 0.0, 0.6)", b.transform.position.ToString());
-		Assert.Equal(0.5f, Time.timeScale);
 	}
 }

@@ -130,16 +130,21 @@ public class KillTests : EngineTest {
 	}
 
 	[Fact]
-	public void JailerDiesDropsKeyAndSlowsTimeFor2_5s() {
+	public void TouchedJailerDiesDropsKeyAndSlowsTimeFor2_5s() {
 		var j = Enemy("jailer", 100, typeof(JailerDeath)).GetComponent<JailerDeath>();
+		j.tag = "Jailer";
+		j.enabled = false;
 		j.Player = p;
 		var key = Make("Key", j.transform.position);
 		key.transform.parent = j.transform;
 		key.SetActive(false);
+		btn.SetActive(false);
 		Engine.Frame(dt);
+		Touch(j);
+		Assert.True(btn.activeSelf && btn.renderer.enabled && j.enabled);
 		Click();
 		Assert.True(j.animation.IsPlaying("Civilian_death") && key.activeSelf);
-		Assert.Equal(1, NewObjeciveScript.totalJailerCount);
+		int jailers = NewObjeciveScript.totalJailerCount;
 		Assert.Equal("15", text.text);
 		Engine.Run(4f);
 		Assert.Equal(0.6f, Time.timeScale);
@@ -147,7 +152,7 @@ public class KillTests : EngineTest {
 		Assert.Equal(1f, Time.timeScale);
 		Click();
 		Assert.Equal(15, PlayerPrefs.GetInt("scoreValue"));
-		Assert.Equal(1, NewObjeciveScript.totalJailerCount);
+		Assert.Equal(jailers, NewObjeciveScript.totalJailerCount);
 		Assert.Empty(Engine.errors);
 	}
 

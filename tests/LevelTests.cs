@@ -105,42 +105,38 @@ public class LevelTests : EngineTest {
 
 	[Fact]
 	public void SavedLevelIsSetUpAndOpensAfterItsKills() {
-		GameObject levels = null, man = null;
-		Engine.AddScene(1, "GamePlay", () => {
-			levels = Make("Levels", typeof(LevelsManager));
-			var spots = Make("Positions", typeof(PlayerPositionController));
-			man = spots.GetComponent<PlayerPositionController>().player = Make("Player");
-			for (int i = 0; i < 9; i++) {
-				var level = Child(levels, "L" + i, false);
-				Child(level, "Arrow", false);
-				Child(level, "ObjectivePoint", false);
-				Child(spots, "P" + i, true).transform.localPosition = new Vector3(i, 0, 2 * i);
-			}
-			Make("MainGateDoor_Jail", typeof(BoxCollider));
-		});
+		Engine.AddScene(2, "GamePlay", Scenes.Game);
 		PlayerPrefs.SetInt("Level", 3);
-		Application.LoadLevel(1);
+		Application.LoadLevel(2);
 		Engine.Run(0.1f);
-		Assert.True(levels.transform.GetChild(3).gameObject.activeSelf);
-		Assert.False(levels.transform.GetChild(2).gameObject.activeSelf);
-		Assert.Equal(new Vector3(3, 0, 6), man.transform.position);
+		Transform levels = GameObject.Find("LevelsManager").transform;
+		Assert.True(levels.GetChild(3).gameObject.activeSelf);
+		Assert.False(levels.GetChild(2).gameObject.activeSelf);
+		Assert.Equal(new Vector3(30, 0, 0), GameObject.Find("Gorrila").transform.position);
 
+		// Level 5 opens after 4 main-gate kills; played again, it counts from 0 and starts shut.
 		PlayerPrefs.SetInt("Level", 5);
-		NewObjeciveScript.totalMainGateSoldigersCount = 3;
-		Application.LoadLevel(1);
-		Engine.Run(0.1f);
-		GameObject arrow = levels.transform.GetChild(5).FindChild("Arrow").gameObject;
-		Collider gate = GameObject.Find("MainGateDoor_Jail").collider;
-		Assert.False(arrow.activeSelf || gate.isTrigger);
-		NewObjeciveScript.totalMainGateSoldigersCount = 4;
-		Engine.Frame(F);
-		Assert.True(arrow.activeSelf && gate.isTrigger);
+		for (int run = 0; run < 2; run++) {
+			Application.LoadLevel(2);
+			Engine.Run(0.1f);
+			Assert.All(typeof(NewObjeciveScript).GetFields(), f => Assert.Equal(0, f.GetValue(null)));
+			GameObject arrow = GameObject.Find("LevelsManager").transform.GetChild(5).FindChild("Arrow").gameObject;
+			Collider gate = GameObject.Find("MainGateDoor_Jail").collider;
+			NewObjeciveScript.totalMainGateSoldigersCount = 3;
+			Engine.Frame(F);
+			Assert.False(arrow.activeSelf || gate.isTrigger);
+			foreach (var f in typeof(NewObjeciveScript).GetFields())
+				f.SetValue(null, 4);
+			Engine.Frame(F);
+			Assert.True(arrow.activeSelf && gate.isTrigger);
+		}
 
 		PlayerPrefs.SetInt("Level", 8);
-		NewObjeciveScript.totalSoldierCount = 6;
-		Application.LoadLevel(1);
+		Application.LoadLevel(2);
 		Engine.Run(0.1f);
-		GameObject point = levels.transform.GetChild(8).FindChild("ObjectivePoint").gameObject;
+		GameObject point = GameObject.Find("LevelsManager").transform.GetChild(8).FindChild("ObjectivePoint").gameObject;
+		NewObjeciveScript.totalSoldierCount = 6;
+		Engine.Frame(F);
 		Assert.False(point.activeSelf);
 		NewObjeciveScript.totalSoldierCount = 7;
 		Engine.Frame(F);

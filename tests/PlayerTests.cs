@@ -392,9 +392,14 @@ public class PlayerTests : EngineTest {
 		hunter.tag = "hunt";
 		shield.transform.parent = hunter.transform;
 		Make("PauseButton");
+		// The scene's bullet flies from the shield's shot on, holding time at half speed.
+		var bullet = Make("bullet", typeof(BulletScript));
+		F();
+		Assert.True(bullet.transform.position == Vector3.zero && Time.timeScale == 1);
 		Go(shield);
 		Assert.True(!g.enabled && GameObject.Find("PauseButton") == null);
-		Dies(5.4f);
+		Assert.True(bullet.transform.position.z > 0.5f && Time.timeScale == 0.5f);
+		Dies(6.9f);
 		Assert.Empty(Engine.errors);
 	}
 }

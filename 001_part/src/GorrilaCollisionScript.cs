@@ -133,6 +133,7 @@ public class GorrilaCollisionScript : MonoBehaviour
 			GameObject.FindWithTag ("hunt").transform.LookAt (gameObject.transform);
 
 			AttackButtonChek=1;
+			BuletChek=1;
 			Camera.main.audio.PlayOneShot(FireSound);
 			JumpBtn.SetActive(false);
 			hintBtn.SetActive(false);
@@ -269,7 +270,7 @@ public class GorrilaCollisionScript : MonoBehaviour
 
 		// AttackButtonChek is 1 after the shield death, which keeps the attack button from
 		// reappearing.
-		if(collision.collider.tag=="hunt" && AttackButtonChek!=1)
+		if((collision.collider.tag=="hunt" || collision.collider.tag=="Jailer") && AttackButtonChek!=1)
 		{
 		AttackButton.SetActive(true);
 		AttackButton.renderer.enabled=true;

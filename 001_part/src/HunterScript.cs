@@ -87,10 +87,9 @@ public class HunterScript : MonoBehaviour {
 						Debug.Log ("Near");
 						Hunter_Bool = true;
 						gameObject.transform.LookAt (Gorrila_Object.transform);
-						// A new coroutine is started every frame the hunter is within 11 units,
-						// and the string-based StopCoroutine does not stop coroutines started by
-						// reference.
-						StartCoroutine (Hunter_Attack());
+						// A new coroutine is started every frame the hunter is within 11 units;
+						// started by name, all of them stop when the hunter is far.
+						StartCoroutine ("Hunter_Attack");
 								
 	 				}	else{
 						Debug.Log ("Far");

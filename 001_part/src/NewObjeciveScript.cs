@@ -1,7 +1,10 @@
+using UnityEngine;
+
 /// <summary>
-/// Counts of the level's objective events, raised by the scripts that see them happen.
+/// Counts of the level's objective events, raised by the scripts that see them happen. The scene's
+/// copy zeroes them as the level loads, so each level counts from 0.
 /// </summary>
-public class NewObjeciveScript {
+public class NewObjeciveScript : MonoBehaviour {
 	public static int totalMainGateSoldigersCount;
 	public static int totalSoldierCount;
 	public static int totalJailerCount;
@@ -10,4 +13,9 @@ public class NewObjeciveScript {
 	public static int totalMachineGunCount;
 	public static int totalInnerJailPrisonersCount;
 	public static int totalJailButtonCount;
+
+	void Awake () {
+		totalMainGateSoldigersCount = totalSoldierCount = totalJailerCount = totalObjectivePointCount = 0;
+		totalJailKeyCount = totalMachineGunCount = totalInnerJailPrisonersCount = totalJailButtonCount = 0;
+	}
 }

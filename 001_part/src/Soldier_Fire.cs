@@ -47,11 +47,11 @@ public class Soldier_Fire : MonoBehaviour {
 		// that finishes its wait fire.
 		if (distance_player < radius_player && Wolf_.animation.IsPlaying("Run") != true)
 		{
-			StartCoroutine (Delay ());
+			StartCoroutine ("Delay");
 		}
 		else 
 		{
-			StopCoroutine (Delay ());
+			StopCoroutine ("Delay");
 		}
 	}
 	

@@ -345,12 +345,6 @@ namespace UnityEngine {
 
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
 
-		public void StopCoroutine(IEnumerator routine) {
-			foreach (Coroutine c in Engine.coroutines)
-				if (c.routine == routine)
-					c.done = true;
-		}
-
 		public void Invoke(string methodName, float time) {
 			Engine.invokes.Add(new KeyValuePair<MonoBehaviour, KeyValuePair<string, double>>(this,
 				new KeyValuePair<string, double>(methodName, Engine.clock + time)));
