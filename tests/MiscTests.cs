@@ -16,13 +16,16 @@ public class MiscTests : EngineTest {
 	}
 
 	// Presses mouse button 0 at a screen point for a frame, then releases it; returns what was printed.
+	static void Press(bool down) {
+		Input.Set(0, down);
+		Engine.Frame(0.02f);
+	}
+
 	static string Click(float x, float y) {
 		Input.mousePosition = new Vector3(x, y, 0);
 		return Log(() => {
-			Input.Set(0, true);
-			Engine.Frame(0.02f);
-			Input.Set(0, false);
-			Engine.Frame(0.02f);
+			Press(true);
+			Press(false);
 		});
 	}
 
@@ -73,7 +76,15 @@ public class MiscTests : EngineTest {
 	public void AnimationEndAreaLogSortingAndClamp() {
 		var gorilla = Make("gorilla", typeof(Animation), typeof(GorrilaAnimationSwitcher));
 		var switcher = gorilla.GetComponent<GorrilaAnimationSwitcher>();
-		switcher.RandomAnimationNames = new[] { new AnimationClip { name = "roar" }, new AnimationClip { name = "beat" } };
+		// Each clip's end event, as a clip asset carries it, names the switcher's handler.
+		var end = new AnimationEvent { functionName = "onAnimationCompleteEvent", time = 1f };
+		var clips = new[] { new AnimationClip { name = "walk01" }, new AnimationClip { name = "roar" }, new AnimationClip { name = "beat" } };
+		foreach (var clip in clips) {
+			clip.AddEvent(end);
+			gorilla.animation.AddClip(clip, clip.name);
+		}
+		switcher.RandomAnimationNames = new[] { clips[1], clips[2] };
+		gorilla.animation.Play("walk01");
 		Make("area", typeof(BoxCollider), typeof(NinjaAreaHandler)).collider.isTrigger = true;
 		var text = Make("text", typeof(MeshRenderer), typeof(setsortingorder));
 		text.GetComponent<setsortingorder>().sortingOrder = 5;
@@ -84,9 +95,10 @@ public class MiscTests : EngineTest {
 		Assert.Equal(10, my.MyValue);
 		my.MyValue = -3;
 		var seen = new HashSet<string>();
+		Engine.Run(0.5f, 0.02f);
+		Assert.True(gorilla.animation.IsPlaying("walk01"));
 		for (int k = 0; k < 20; k++) {
-			// The clip's end event, as the engine sends it.
-			switcher.onAnimationCompleteEvent();
+			Engine.Run(0.5f, 0.02f);
 			seen.Add(gorilla.animation.IsPlaying("roar") ? "roar" : gorilla.animation.IsPlaying("beat") ? "beat" : "");
 		}
 		Assert.Equal(new HashSet<string> { "roar", "beat" }, seen);
@@ -153,13 +165,22 @@ public class MiscTests : EngineTest {
 	}
 
 	[Fact]
-	public void GuiMenuButtonsPrintWhenClicked() {
+	public void GuiMenuButtonsPrintWhenReleasedOnThem() {
 		Make("menu", typeof(UnityGUI));
 		Engine.Frame(0.02f);
-		Assert.Equal("button 1 clicked\n", Click(60, 640 - 50));
+		Input.mousePosition = new Vector3(60, 640 - 50, 0);
+		Assert.Equal("", Log(() => Press(true)));
+		Assert.Equal("button 1 clicked\n", Log(() => Press(false)));
 		Assert.Equal("button 2 clicked\n", Click(60, 640 - 80));
 		Assert.Equal("button clicked\n", Click(480, 320));
 		Assert.Equal("", Click(60, 640 - 65));
+		// A press on "Level 2" dragged off and released outside clicks nothing.
+		Assert.Equal("", Log(() => {
+			Input.mousePosition = new Vector3(60, 640 - 80, 0);
+			Press(true);
+			Input.mousePosition = new Vector3(300, 300, 0);
+			Press(false);
+		}));
 	}
 
 	[Fact]

@@ -7,7 +7,16 @@ namespace UnityEngine {
 
 	public enum QueueMode { CompleteOthers, PlayNow }
 
-	public class AnimationClip : Object { }
+	public class AnimationEvent {
+		public string functionName;
+		public float time;
+	}
+
+	public class AnimationClip : Object {
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+	}
 
 	public class AnimationState {
 		public string name;
@@ -21,6 +30,7 @@ namespace UnityEngine {
 	public class Animation : Behaviour {
 		public AnimationClip clip;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		AnimationState playing;
 		List<string> queue = new List<string>();
 
@@ -32,6 +42,8 @@ namespace UnityEngine {
 				return state;
 			}
 		}
+
+		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 
 		public bool isPlaying { get { return playing != null; } }
 
@@ -64,20 +76,31 @@ namespace UnityEngine {
 		internal void Step(float dt) {
 			if (playing == null)
 				return;
-			playing.time += dt * Mathf.Abs(playing.speed);
-			if (playing.wrapMode == WrapMode.Loop || playing.time < playing.length)
-				return;
-			playing = null;
-			if (queue.Count > 0) {
-				playing = this[queue[0]];
-				playing.time = 0f;
-				queue.RemoveAt(0);
+			AnimationState state = playing;
+			float from = state.time, to = state.time += dt * Mathf.Abs(state.speed);
+			bool ended = state.wrapMode != WrapMode.Loop && to >= state.length;
+			if (ended) {
+				playing = null;
+				if (queue.Count > 0) {
+					playing = this[queue[0]];
+					playing.time = 0f;
+					queue.RemoveAt(0);
+				}
 			}
+			// The clip's events passed in this step go to the object's scripts once its state has moved on.
+			AnimationClip played;
+			if (!clips.TryGetValue(state.name, out played) && clip != null && clip.name == state.name)
+				played = clip;
+			if (played != null)
+				foreach (AnimationEvent e in played.events.ToArray())
+					if (from <= e.time && (e.time < to || ended))
+						Engine.SendToAll(gameObject, e.functionName, null);
 		}
 
 		internal override Component CloneFor() {
 			var copy = (Animation)MemberwiseClone();
 			copy.states = new Dictionary<string, AnimationState>();
+			copy.clips = new Dictionary<string, AnimationClip>(clips);
 			copy.queue = new List<string>();
 			copy.playing = null;
 			return copy;
