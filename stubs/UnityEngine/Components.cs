@@ -89,9 +89,7 @@ namespace UnityEngine {
 			}
 			// The clip's events passed in this step go to the object's scripts once its state has moved on.
 			AnimationClip played;
-			if (!clips.TryGetValue(state.name, out played) && clip != null && clip.name == state.name)
-				played = clip;
-			if (played != null)
+			if (clips.TryGetValue(state.name, out played))
 				foreach (AnimationEvent e in played.events.ToArray())
 					if (from <= e.time && (e.time < to || ended))
 						Engine.SendToAll(gameObject, e.functionName, null);
@@ -100,7 +98,6 @@ namespace UnityEngine {
 		internal override Component CloneFor() {
 			var copy = (Animation)MemberwiseClone();
 			copy.states = new Dictionary<string, AnimationState>();
-			copy.clips = new Dictionary<string, AnimationClip>(clips);
 			copy.queue = new List<string>();
 			copy.playing = null;
 			return copy;
