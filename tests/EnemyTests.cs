@@ -311,11 +311,11 @@ public class EnemyTests : EngineTest {
 		Assert.True(s.audio.isPlaying && s.animation.IsPlaying("FireReady_squat") && wolf.animation.IsPlaying("2LegsDeath")
 			&& !wolf.GetComponent<Gorrila>().enabled);
 		var shot = GameObject.Find("shot(Clone)");
-		Engine.Run(0.5f);
+		Engine.Run(0.75f);
 		Assert.Equal("(0.0, 0.0, 4.0)", shot.transform.position.ToString());
-		Engine.Run(1);
+		Engine.Run(0.75f);
 		Assert.Null(GameObject.Find("shot(Clone)"));
-		Engine.Run(0.5f);
+		Engine.Run(1.35f);
 		Assert.Equal("Game Over", Application.loadedLevelName);
 		Assert.Empty(Engine.errors);
 	}

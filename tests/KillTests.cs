@@ -91,6 +91,7 @@ public class KillTests : EngineTest {
 		w.path = path.GetComponent<PathWay>();
 		w.objectToMoveTowards = path.transform.GetChild(0);
 		b.GetComponent<Way_Points>().enabled = false;
+		Make("scoreText", typeof(TextMesh), typeof(ScoreScript));
 		btn.SetActive(false);
 		Engine.Frame(dt);
 		Touch(a);
@@ -126,6 +127,13 @@ public class KillTests : EngineTest {
 		Assert.True(b.animation.IsPlaying("Daying_on_back"));
 		Assert.Equal(30, PlayerPrefs.GetInt("scoreValue"));
 		Assert.Equal(1, NewObjeciveScript.totalMainGateSoldigersCount);
+		var zebra = Make("zebra", new Vector3(140, 0, 0));
+		zebra.tag = "zebra";
+		var body = Make("body", zebra.transform.position, typeof(BoxCollider));
+		body.transform.parent = zebra.transform;
+		body.tag = "Enemy";
+		Touch(body.transform);
+		Assert.Equal(40, PlayerPrefs.GetInt("scoreValue"));
 		Assert.Empty(Engine.errors);
 	}
 

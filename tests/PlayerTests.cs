@@ -183,7 +183,8 @@ public class PlayerTests : EngineTest {
 		Finger(0, at, TouchPhase.Began);
 		Assert.Same(b.texture2, b.GetComponent<SpriteRenderer>().sprite);
 		Finger(0, at, TouchPhase.Ended);
-		Assert.True(clicks == 1 && b.GetComponent<SpriteRenderer>().sprite == b.texture1);
+		Engine.Run(.5f);
+		Assert.True(clicks == 1 && b.GetComponent<SpriteRenderer>().sprite == b.texture1 && b.transform.localScale == V(.9f, 1, 1));
 		Finger(0, at, TouchPhase.Began);
 		Finger(0, knob, TouchPhase.Ended);
 		Finger(1, knob, TouchPhase.Began);

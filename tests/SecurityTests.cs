@@ -98,8 +98,9 @@ public class SecurityTests : EngineTest {
 	}
 
 	[Fact]
-	public void FollowerWalksTheChildNodesInOrderAndWrapsOnACircularPath() {
+	public void FollowerWalksTheChildNodesInOrderWrapsOnACircularPathAndStopsAtAnOpenPathsEnd() {
 		Way_Points follower = Follower("Dog", true, new Vector3(0, 0, 10), new Vector3(10, 0, 10), new Vector3(10, 0, 0), new Vector3(0, 0, -5));
+		Way_Points end = Follower("Cat", false, new Vector3(0, 0, 3));
 		Engine.Frame(0.1f);
 		Assert.Equal(Enumerable.Range(0, 4).Select(follower.path.transform.GetChild), follower.path.nodes);
 		Assert.True(Mathf.Abs(follower.transform.position.magnitude - 0.3f) < 1e-4f);
@@ -111,6 +112,7 @@ public class SecurityTests : EngineTest {
 		}
 		Assert.Equal(new[] { 0, 1, 2, 3, 0, 1, 2, 3 }, visited.Take(8));
 		Assert.Same(follower.path.nodes[visited.Last()], follower.objectToMoveTowards);
+		Assert.True(end.currentNodeIndex == 0 && (end.transform.position - end.path.nodes[0].position).magnitude < 2);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -133,12 +133,15 @@ public class DialogButton : MonoBehaviour {
 							}
 						} 
 					}else if (touch.phase == TouchPhase.Ended && selected != null) {
-	   					// On Ended, the sprite is restored but the scale is not tweened back on
-	   					// touch devices.
 	   					if(isTouchDown){
 	   						isTouchDown = false;
-	   						if(!disabled && hasTexture)
-								render.sprite = texture1;
+	   						if(!disabled){
+								iTween.ScaleTo(transform.gameObject, iTween.Hash( "x", px,   	"y", py, 
+																		  "time", 0.4f, 
+																		  "easetype", iTween.EaseType.easeOutElastic));
+								if(hasTexture)
+									render.sprite = texture1;
+							}
 						}
 						if(Physics.Raycast(ray, out hit, 100f)){
 				    	 	// Click fires only if the release ray hits the same collider the press

@@ -198,8 +198,7 @@ public class GorrilaCollisionScript : MonoBehaviour
 
 		if(other.collider.gameObject.tag=="doorChain" || other.collider.gameObject.name=="Chainn")
 		{
-		 // The same key check is applied on exit, so flags set before the key was consumed are
-		 // left set after the chain is broken.
+		 // The same key check is applied on exit; breaking a chain clears its flag with the key.
 		 if(GameConstants.Doorkey)
 		 	{
 		 		HitButton.SetActive(false);
@@ -452,6 +451,7 @@ public class GorrilaCollisionScript : MonoBehaviour
 				// The key is consumed once a chain is broken; a new key is needed for the next
 				// gate.
 				GameConstants.Doorkey=false;
+				outerGate=false;
 			StartCoroutine (lockTime());
 			GameObject.FindWithTag("doorChain").gameObject.GetComponent<BoxCollider>().enabled=false;
 			// Making the three link rigidbodies non-kinematic lets physics drop the chain; the
@@ -468,6 +468,7 @@ public class GorrilaCollisionScript : MonoBehaviour
 			if(innerGate)
 			{
 				GameConstants.Doorkey=false;
+				innerGate=false;
 			StartCoroutine (lockTime());
 
 			GameObject.Find("Chainn").gameObject.GetComponent<BoxCollider>().enabled=false;

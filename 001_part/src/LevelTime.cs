@@ -38,14 +38,14 @@ public class LevelTime : MonoBehaviour {
 		
 		calculateTimeValeus ();
 		string displayedTime = string.Empty;
-		// For 125 s left: minutes 2.08, hours 0.03, seconds 5, so the display reads "2:5".
+		// For 125 s left: minutes 2.08, hours 0.03, seconds 5, so the display reads "2:05".
 		if (hours > 1) {
 			displayedTime += (int)hours + ":";
 		}
-		if (minutes > 1) {
+		if (minutes >= 1) {
 			displayedTime += (int)minutes + ":";
 		}
-		displayedTime += (int)seconds;
+		displayedTime += ((int)seconds).ToString(minutes >= 1 ? "00" : "0");
 		textMesh.text = displayedTime;
 		}
 	}

@@ -181,7 +181,7 @@ public class Objectives : MonoBehaviour {
 			case 1:
 				HunterCount = 2;
 
-                  lionObjective.transform.position = place1.transform.position;
+                  HunterObjective.transform.position = place1.transform.position;
                  deerObjective.transform.position = place2.transform.position;
                 
 	

@@ -30,6 +30,8 @@ public class ScoreScript : MonoBehaviour {
 		// Points depend on the parent's tag, not the hit object's tag. Unlisted tags add 0 but
 		// still rewrite the text and saved value.
 		string enemyTag = collisionObject.transform.parent.tag;
+		// Starts from the saved total, so points that other scripts saved are kept.
+		score = PlayerPrefs.GetInt("scoreValue");
 		switch(enemyTag){
 			
 		case "zebra": score += 10; break;

@@ -116,10 +116,9 @@ public class Soldier_Fire : MonoBehaviour {
 	
 	IEnumerator Delay2()
 	{
-		Time.timeScale=1;
-		
 		yield return new WaitForSeconds(2f);
 		
+		Time.timeScale=1;
 		// Saved before loading so the flag survives the scene change.
 		PlayerPrefs.SetString ("GameOver","over");
 		PlayerPrefs.Save();

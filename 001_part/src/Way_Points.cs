@@ -101,6 +101,11 @@ public class Way_Points : MonoBehaviour {
 			//if object reaches the last WP and if path is circular then it goes back to first Wp
 			if (path.isCircular && path.nodes.Length==currentNodeIndex)
 				currentNodeIndex = 0;
+			//else the object stops at the last WP
+			else if (path.nodes.Length==currentNodeIndex) {
+				currentNodeIndex--;
+				follow = false;
+			}
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 
 		}
