@@ -131,6 +131,6 @@ public class SecurityTests : EngineTest {
 		GameConstants.JailAlarm = true;
 		Engine.Frame(0.1f);
 		Assert.True(hunter.animation.IsPlaying("Run") && animals[animals.Length - 2].animation.IsPlaying("Run"));
-		Assert.True(hunter.speed > 1.5f);
+		Assert.Equal(5f, hunter.speed);
 	}
 }

@@ -20,10 +20,10 @@ public class Way_Points : MonoBehaviour {
 	//patrol speed initialisation for walking and running patrol
 	private float tempRunSpeed = 2;
 	private float tempWalkSpeed = 1.5f;
-	void start(){
+	void Start(){
 		
 		tempRunSpeed += speed;
-		follow = false;
+		follow = true;
 		Debug.Log ("TrainWayPointFollow starts");
 		if (isCustomStart) {
 			setCustomStartNode (objectToMoveTowards.gameObject);
