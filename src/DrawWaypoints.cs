@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class DrawWaypoints : MonoBehaviour
 {
-	public DrawWaypoints()
-	{
-	}
-
 	/// <summary>
 	/// Editor-only gizmo: a yellow sphere of radius 0.5 at this object.
 	/// </summary>

@@ -1,12 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 public class FlashText : MonoBehaviour
 {
-    // Fields
     private int score;
-    private static Dictionary<string, int> bf;
 
-    // Methods
     void Start()
     {
         GorrilaCollisionScript.GoatCollisionWithObjectType_ += goatCollidedWithObjectType;
@@ -23,10 +19,9 @@ public class FlashText : MonoBehaviour
 
     public void goatCollidedWithObjectType(GameObject collisionObject)
     {
-        string str;
         // Score is keyed by the parent's tag; an unlisted tag keeps the previous score, which
         // starts at 0. The object must have a parent.
-        switch ((str = collisionObject.transform.parent.tag))
+        switch (collisionObject.transform.parent.tag)
         {
             case "zebra":
 				score = 10;
@@ -81,7 +76,7 @@ public class FlashText : MonoBehaviour
                 break;
         }
         // Needs a TextMesh on this object; the score is shown as plain digits.
-        TextMesh component = (TextMesh) base.gameObject.GetComponent(typeof(TextMesh));
-        component.text = score.ToString();
+        TextMesh textMesh = gameObject.GetComponent<TextMesh>();
+        textMesh.text = score.ToString();
     }
 }

@@ -2,15 +2,11 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Has no fields or behaviour, so attaching it changes nothing.
+/// HealthBar's empty Main; the time bar is in HealthBar.cs.
 /// </summary>
 [Serializable]
 public partial class HealthBar : MonoBehaviour
 {
-	public HealthBar()
-	{
-	}
-
 	public virtual void Main()
 	{
 	}

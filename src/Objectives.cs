@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Objectives : MonoBehaviour {
@@ -84,7 +82,6 @@ public class Objectives : MonoBehaviour {
 
     bool firstDisplay = true;
 
-    static Dictionary<string,int> bj;
     // Initialization
     void Start() {
 		// The joystick stays off until the play button closes the dialog.
@@ -94,9 +91,9 @@ public class Objectives : MonoBehaviour {
 
         // The handler is on a static event, so it must be removed in OnDisable or a destroyed
         // instance would still be called on later levels.
-        GorrilaCollisionScript.GoatCollisionWithObjectType_ += new Action<GameObject>(goatCollidedWithObjectType);
-        playButton.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(playGameButtonAction);
-        helpButton.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(helpGameButtonAction);
+        GorrilaCollisionScript.GoatCollisionWithObjectType_ += goatCollidedWithObjectType;
+        playButton.GetComponent<DialogButton>().TouchDown_Click_Event += playGameButtonAction;
+        helpButton.GetComponent<DialogButton>().TouchDown_Click_Event += helpGameButtonAction;
 
 		// Level 0 or no saved level skips the dialog: play starts at once and help is hidden, and
 		// every count stays -1.
@@ -723,7 +720,7 @@ public class Objectives : MonoBehaviour {
 
     void OnDisable()
     {
-        GorrilaCollisionScript.GoatCollisionWithObjectType_ -= new Action<GameObject>(goatCollidedWithObjectType);
+        GorrilaCollisionScript.GoatCollisionWithObjectType_ -= goatCollidedWithObjectType;
 
     }
    

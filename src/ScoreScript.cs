@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Adds points by enemy tag on each player collision event and keeps the total in PlayerPrefs
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 public class ScoreScript : MonoBehaviour {
 
 	public int score = 0;
-	private static Dictionary<string , int> enemypoint;
 	
 	void Start () {
 		

@@ -30,7 +30,7 @@ public class UnityGUI : MonoBehaviour
 		GUI.skin = mainSkin;
 		// Centred 150x50 button: half its size is subtracted from screen centre. Integer division,
 		// so width 801 gives x = 400 - 75 = 325.
-		if (GUI.Button(new Rect((float)(Screen.width / 2 - 75), (float)(Screen.height / 2 - 25), 150f, 50f), someText))
+		if (GUI.Button(new Rect(Screen.width / 2 - 75, Screen.height / 2 - 25, 150f, 50f), someText))
 		{
 			print("button clicked");
 		}
