@@ -312,9 +312,9 @@ public class GorrilaCollisionScript : MonoBehaviour
 
 		if (collision.collider.name == "JailButton") 
 		{
-			// Adds 15 to the stored score, but the label shows the fixed score field; Update then
+			// Adds score to the saved total, but the label shows score alone; Update then
 			// overwrites the label from PlayerPrefs every frame.
-			PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") + 15);
+			PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") + score);
 			scoretext2.text = score.ToString();
 			PlayerPrefs.Save();
 			DisplayTextOnCollision();
@@ -426,7 +426,7 @@ public class GorrilaCollisionScript : MonoBehaviour
 				MachineGunParts.transform.parent=null;
 				gameObject.animation.CrossFade("attackstab00");
 				GameObject.Find("SentryGunGroup").SetActive(false);
-				 PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") + 15);
+				 PlayerPrefs.SetInt("scoreValue", PlayerPrefs.GetInt("scoreValue") + score);
 		            scoretext2.text=score.ToString();
 		            PlayerPrefs.Save();
 		            DisplayTextOnCollision();

@@ -84,7 +84,7 @@ public class JailerDeath : MonoBehaviour {
 			NewObjeciveScript.totalJailerCount++;
 			Camera.main.audio.PlayOneShot(deadSound);
 			//Add score on killing the guard
-			PlayerPrefs.SetInt("scoreValue",PlayerPrefs.GetInt("scoreValue")+15);
+			PlayerPrefs.SetInt("scoreValue",PlayerPrefs.GetInt("scoreValue")+score);
 			scoretext.text =PlayerPrefs.GetInt("scoreValue").ToString();
 			PlayerPrefs.Save();
 			//Score is getting updated after higher score is added

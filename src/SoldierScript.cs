@@ -97,9 +97,9 @@ public class SoldierScript : MonoBehaviour {
 			
 						BeetAnimationButton.GetComponent<DialogButton>().enabled = false;
 			
-						// Adds the same 15 the popup shows, written straight to the saved score
+						// Adds the same score the popup shows, written straight to the saved score
 						// rather than through ScoreScript.
-						PlayerPrefs.SetInt ("scoreValue",PlayerPrefs.GetInt("scoreValue") + 15 );
+						PlayerPrefs.SetInt ("scoreValue",PlayerPrefs.GetInt("scoreValue") + score );
 						scoretext.text = PlayerPrefs.GetInt("scoreValue").ToString();
 					
 						PlayerPrefs.Save ();

@@ -66,7 +66,7 @@ public class ninjaDeathscript : MonoBehaviour {
               BeetAnimationButton.GetComponent<DialogButton>().enabled=false;
 
               
-              PlayerPrefs.SetInt ("scoreValue", PlayerPrefs.GetInt("scoreValue") + 15);
+              PlayerPrefs.SetInt ("scoreValue", PlayerPrefs.GetInt("scoreValue") + score);
 					
 				scoretext.text = PlayerPrefs.GetInt("scoreValue").ToString();
 				    PlayerPrefs.Save ();
