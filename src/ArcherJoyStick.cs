@@ -91,19 +91,19 @@ public class ArcherJoyStick : MonoBehaviour {
 		// The drag plane faces the camera through the knob. The stored offset keeps the knob from
 		// jumping to the pointer on the first drag.
 		plane.SetNormalAndPosition(_camera.transform.forward, transform.position);
-		Ray Pos = _camera.ScreenPointToRay(touch);
+		Ray ray = _camera.ScreenPointToRay(touch);
 		
 		float dist;
-		plane.Raycast(Pos, out dist);
-		v3Offset = transform.position - Pos.GetPoint(dist);
+		plane.Raycast(ray, out dist);
+		v3Offset = transform.position - ray.GetPoint(dist);
 	}
 	
 	void OnMouseDragEvent(Vector2 touch){
-		Ray Pos = _camera.ScreenPointToRay(touch);
+		Ray ray = _camera.ScreenPointToRay(touch);
 		float dist;
 		Vector3 center;
-		plane.Raycast(Pos, out dist);
-		center = Pos.GetPoint(dist);
+		plane.Raycast(ray, out dist);
+		center = ray.GetPoint(dist);
 		Vector3 pos = (center + v3Offset);
 		Vector3 pos_diffrence = pos - oldPosition;
 		// Keeps the knob inside a sphere of radius around its start.

@@ -58,8 +58,8 @@ public class ENinjaScript : MonoBehaviour {
 	}
 	
 	IEnumerator animDelay(){
-		if(soundWait){int temp2 = Random.Range(0,ninClip.Length);
-		audioScorceGmObj.PlayOneShot(ninClip[temp2]);
+		if(soundWait){int clipIndex = Random.Range(0,ninClip.Length);
+		audioScorceGmObj.PlayOneShot(ninClip[clipIndex]);
 		soundWait = false;}
 		yield return new WaitForSeconds(1);
 		animWait = true;

@@ -45,10 +45,10 @@ public class EnemySwatForces : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         // Cycle: 0.5 s delay, fire, then 0.7 s before the next shot, so at most one shot per 1.2
         // s.
-        StartCoroutine(shukringenertate2());
+        StartCoroutine(FireBullet());
         
     }
-    IEnumerator shukringenertate2()
+    IEnumerator FireBullet()
     {
         gameObject.animation.Play("Firing");
         gameObject.animation["Firing"].wrapMode = WrapMode.Once;

@@ -164,15 +164,15 @@ public class Gorrila : MonoBehaviour
 
         if (moveJoystick.GetPosition().y < 0)
         {
-            Vector3 forward5 = transform.TransformDirection(new Vector3(0, 0, 1));
+            Vector3 forward = transform.TransformDirection(new Vector3(0, 0, 1));
             // finalSpeed uses absolute values, so a negative stick y needs the minus sign here to
             // walk backwards.
-            character.Move(forward5 * Time.deltaTime * -finalSpeed);
+            character.Move(forward * Time.deltaTime * -finalSpeed);
         }
         else
         {
-            Vector3 forward5 = transform.TransformDirection(new Vector3(0, 0, 1));
-            character.Move(forward5 * Time.deltaTime * finalSpeed);
+            Vector3 forward = transform.TransformDirection(new Vector3(0, 0, 1));
+            character.Move(forward * Time.deltaTime * finalSpeed);
         }
 
         // Turn rate is per frame, not scaled by deltaTime, so it depends on frame rate.

@@ -393,8 +393,8 @@ public class GorrilaCollisionScript : MonoBehaviour
 	{
 		GameObject scoreDispaly=(GameObject)Instantiate(scoreObject,scoreObject.transform.position,scoreObject.transform.rotation);
 		scoreDispaly.renderer.enabled=true;
-		TextMesh scoreScript=scoreDispaly.GetComponent<TextMesh>();
-		scoreScript.text=score.ToString();
+		TextMesh popupText=scoreDispaly.GetComponent<TextMesh>();
+		popupText.text=score.ToString();
 		iTween.ScaleTo(scoreDispaly, iTween.Hash("x", 0.4f,"y", 0.4f, "time", 0.3f,"easetype", iTween.EaseType.easeOutBack));
 		iTween.MoveTo(scoreDispaly, iTween.Hash("x", scoreDispaly.transform.position.x+(UnityEngine.Random.Range(1f,9f)/10f), "y", scoreDispaly.transform.position.y+1, "time", 1f, "easetype", iTween.EaseType.easeOutBack));
 		iTween.FadeTo(scoreDispaly, iTween.Hash("alpha", 0,"time", 1f));

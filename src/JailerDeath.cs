@@ -119,8 +119,8 @@ public class JailerDeath : MonoBehaviour {
 		// with a random 0.1–0.9 sideways drift, fades over 1 s and is destroyed after 2 s.
 		GameObject Score_Variable = Instantiate(scoreObject, scoreObject.transform.position, scoreObject.transform.rotation) as GameObject;
 		Score_Variable.renderer.enabled = true;
-		TextMesh Test = Score_Variable.GetComponent<TextMesh>();
-		Test.text = score.ToString();
+		TextMesh popupText = Score_Variable.GetComponent<TextMesh>();
+		popupText.text = score.ToString();
 		iTween.ScaleTo(Score_Variable, iTween.Hash("x", 0.4f,"y",0.4f,"time",0.3f, "easetype", iTween.EaseType.easeOutBack));
 		iTween.MoveTo ( Score_Variable, iTween.Hash ("x", Score_Variable.transform.position.x + Random.Range (0.1f, 0.9f),
 	                                             "y", Score_Variable.transform.position.y + 1, "time", 1f, "easetype", iTween.EaseType.easeOutBack));

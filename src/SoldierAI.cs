@@ -82,10 +82,10 @@ public class SoldierAI : MonoBehaviour {
 		//forward vector direction of the gun
 		Vector3 forward = transform.TransformDirection (Vector3.forward);
 		// vector pointing to player from myposition 
-		Vector3 enemy_slave = playerScript.transform.position - transform.position;
+		Vector3 toPlayer = playerScript.transform.position - transform.position;
 
         //if dot product is gretaer than 0 then object is in front of gun in forward direction
-		if (Vector3.Dot (forward, enemy_slave) < 0)
+		if (Vector3.Dot (forward, toPlayer) < 0)
 			return false;
 
 		return true;

@@ -13,14 +13,14 @@ public class ZombiesAI : MonoBehaviour {
 	public AudioClip PlayerDeathSound;
 	//internal variables------------------------
 	
-	private int tempp;
+	private int attackIndex;
 	public GameObject ZUES_Player;
 	public Transform ZUES_playerTransform;
 	public GameObject DestinationPoint_Parent;
 	private NavMeshAgent agent;
 	/// selecting random Destination Points
 	private int PlayerLeyer;
-	private int getRandTarget;
+	private int randomTargetIndex;
 	private GameObject PlayerDetection;
 	private bool wait_reduceHealth;
 	public AudioClip DeathSound;
@@ -63,7 +63,7 @@ public class ZombiesAI : MonoBehaviour {
 
 
 		// Random.Range with ints excludes the upper bound, so this is always a valid child index.
-		getRandTarget = Random.Range(0,listOfPoints.Length);
+		randomTargetIndex = Random.Range(0,listOfPoints.Length);
 		
 	}
 	
@@ -91,10 +91,10 @@ public class ZombiesAI : MonoBehaviour {
 				    // Picks a new waypoint only once the agent has nearly arrived, so the zombie
 				    // does not jitter between targets.
 				    if(agent.remainingDistance < 1){
-						getRandTarget = Random.Range(0,listOfPoints.Length);
+						randomTargetIndex = Random.Range(0,listOfPoints.Length);
 					}
 
-					    agent.SetDestination(listOfPoints[getRandTarget].transform.position);
+					    agent.SetDestination(listOfPoints[randomTargetIndex].transform.position);
 					
 					if(gameObject.name == "VAMPIRE")
 					{
@@ -152,7 +152,7 @@ public class ZombiesAI : MonoBehaviour {
 					if(isZombiAnimationPlay){
 						
 							isZombiAnimationPlay = false;
-							gameObject.animation.Play (AnimationsList[tempp]);
+							gameObject.animation.Play (AnimationsList[attackIndex]);
 							StartCoroutine("AnimationWait");
 					}
 
@@ -214,7 +214,7 @@ public class ZombiesAI : MonoBehaviour {
 
 	IEnumerator AnimationWait(){
 		// The index is picked after the attack plays, so the first attack always uses index 0.
-		tempp = Random.Range(0,AnimationsList.Length);
+		attackIndex = Random.Range(0,AnimationsList.Length);
 		yield return new WaitForSeconds (0.7f);
 		isZombiAnimationPlay = true;
 	}
@@ -240,8 +240,8 @@ public class ZombiesAI : MonoBehaviour {
 		
 				
 						HealthBar.transform.localScale = new Vector3 (HealthBar.transform.localScale.x - Time.deltaTime, HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
-			int temp = Random.Range(0,ZombiAttackClips.Length);
-			gameObject.audio.PlayOneShot (ZombiAttackClips[temp]);}
+			int clipIndex = Random.Range(0,ZombiAttackClips.Length);
+			gameObject.audio.PlayOneShot (ZombiAttackClips[clipIndex]);}
 			
 		
 				yield return new WaitForSeconds (0.7f);
