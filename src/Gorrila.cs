@@ -164,14 +164,14 @@ public class Gorrila : MonoBehaviour
 
         if (moveJoystick.GetPosition().y < 0)
         {
-            Vector3 forward = transform.TransformDirection(new Vector3(0, 0, 1));
+            Vector3 forward = transform.TransformDirection(Vector3.forward);
             // finalSpeed uses absolute values, so a negative stick y needs the minus sign here to
             // walk backwards.
             character.Move(forward * Time.deltaTime * -finalSpeed);
         }
         else
         {
-            Vector3 forward = transform.TransformDirection(new Vector3(0, 0, 1));
+            Vector3 forward = transform.TransformDirection(Vector3.forward);
             character.Move(forward * Time.deltaTime * finalSpeed);
         }
 

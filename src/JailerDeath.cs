@@ -107,8 +107,7 @@ public class JailerDeath : MonoBehaviour {
 		//re-enable the jump button
 		GameObject.Find ("JumpButton").GetComponent<DialogButton> ().enabled = true;
 		// Clears the rotation that LookAt gave the player during the kill.
-		Vector3 Pos = new Vector3 (0,0,0);
-		Player.gameObject.transform.localEulerAngles = Pos;
+		Player.gameObject.transform.localEulerAngles = Vector3.zero;
 	}
 	/// <summary>
 	/// Displaies the text on collision.

@@ -133,9 +133,8 @@ public class SoldierScript : MonoBehaviour {
 		BeetAnimationButton.GetComponent<DialogButton>().enabled = true;
 		GameObject.Find ("JumpButton").renderer.enabled = true;
 		GameObject.Find ("JumpButton").GetComponent<DialogButton>().enabled = true;
-		Vector3 Pos = new Vector3(0, 0, 0);
 		// Zeroes the player's local rotation, undoing the LookAt toward the soldier.
-		GorrilaObject.gameObject.transform.localEulerAngles = Pos;
+		GorrilaObject.gameObject.transform.localEulerAngles = Vector3.zero;
 
 		// The hint button stays hidden on level 0.
 		if(PlayerPrefs.GetInt ("Level")!=0)

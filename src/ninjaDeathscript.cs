@@ -98,8 +98,7 @@ public class ninjaDeathscript : MonoBehaviour {
 		
 		GameObject.Find("JumpButton").renderer.enabled=true;
 	    GameObject.Find("JumpButton").GetComponent<DialogButton>().enabled=true;
-        Vector3 Pos=new Vector3(0f,0f,0f);
-        PlayerNinja.gameObject.transform.localEulerAngles=Pos;
+        PlayerNinja.gameObject.transform.localEulerAngles=Vector3.zero;
 	}
 	
 	void DisplayTextOnCollision()
